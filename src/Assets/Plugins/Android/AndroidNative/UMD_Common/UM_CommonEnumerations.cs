@@ -1,0 +1,4 @@
+public enum AN_Bool {
+	Yes = 0,
+	No  = 1
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CarsSpecials : MonoBehaviour
+{
+	public int carHealth;
+	public int extraTime;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class WayPoints : MonoBehaviour {
+	public Transform[] wayPoints;
+	
+}
