@@ -19,6 +19,6 @@ public class FrontDetection : MonoBehaviour
 	void OnTriggerExit (Collider other)
 	{
 		trafficAI.isStuck = false;
-		trafficAI.respawnTime = trafficAI.savedRespawnTime;
+		trafficAI.savedRespawnTime = trafficAI.respawnTime;
 	}
 }

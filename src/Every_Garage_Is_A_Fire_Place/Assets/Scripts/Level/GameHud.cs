@@ -53,6 +53,9 @@ public class GameHud : CustomUnitySingleton<GameHud> {
 		LevelContainer.Instance.setActiveLevel(DataManager.Instance.currentLevelNormal);
 		
 		currentLevel.initialize();
+		if(EVP.TrafficManager.hasInstance) {
+			EVP.TrafficManager.Instance.respawnCars();
+		}
 
 		foreach(GameObject go in starsObjects) {
 			go.SetActive(false);

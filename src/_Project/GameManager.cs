@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public static class GameManager {
+
+	public static bool isMobilePlatform {
+		get {
+			return Application.isMobilePlatform;
+		}
+	}
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class PersistentLocalSingleton<T> : CustomUnitySingletonPersistent<T> where T : MonoBehaviour {
+}
