@@ -206,7 +206,7 @@ public static class Scenes {
 		GameObject item = store.buttonsDiamondsTable.element;
 		item.AddComponent<Button>();
 		ItemButtonStore itemButton = item.AddComponent<ItemButtonStore>();
-		itemButton.currencyLabel = text("Diamonds", item);
+		itemButton.currencyLabel = text("Amount", item);
 		itemButton.localPriceLabel = text("Price", item);
 		itemButton.icon = add<Image>("Icon", item).gameObject.AddComponent<ImageArray>();
 		itemButton.icon.sprites = Enumerable.Range(0, 4).Select(i => new Sprite { name = "DiamondsIcon" + i }).ToArray();
