@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 using EVP;
 
 public static class Program {
@@ -17,7 +16,11 @@ public static class Program {
 		start(Path.Combine(AppContext.BaseDirectory, "PlayerPrefs"));
 		Console.WriteLine(HELP);
 		for(string line; (line = Console.ReadLine()) != null;) {
-			run(line);
+			try {
+				run(line);
+			} catch(Exception e) {
+				Console.WriteLine("could not " + line + ": " + e.Message);
+			}
 		}
 	}
 
@@ -68,7 +71,7 @@ public static class Program {
 				Engine.frames(1);
 				break;
 			case "load":
-				SceneManager.LoadScene(all);
+				Engine.loadScene(all);
 				Engine.frames(1);
 				break;
 			case "show":

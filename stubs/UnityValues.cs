@@ -89,8 +89,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect(float x, float y, float width, float height) { }
 	}
 
 	public static class GUI
@@ -123,10 +122,7 @@ namespace UnityEngine
 
 	public class Collider : Component { }
 
-	public struct ContactPoint
-	{
-		public Vector3 point;
-	}
+	public struct ContactPoint { }
 
 	public class Collision
 	{
