@@ -48,6 +48,7 @@ public class JobTests : GameTest {
 		Assert.Equal(50, data.persistentObject.diamonds);
 		play("click Right", "click Right", "click Right", "click Right");
 		Assert.Equal("+1", text("LifeBonus"));
+		Assert.Equal(0.9f * 5 / 13 + 0.1f, find("SpeedFill").transform.localScale.x, 3);
 		Assert.Null(find("TimeBonus"));
 		play("click Left", "click Left", "click Left", "click Left", "click Play");
 		Assert.Equal(1, data.currentCar);
@@ -67,6 +68,7 @@ public class JobTests : GameTest {
 		Assert.Equal("REWARD 50", text("RewardLabel"));
 		Assert.Equal(50, data.persistentObject.diamonds);
 		Assert.Equal(3, data.persistentObject.starsLevels[0]);
+		Assert.True(data.isLevelActive(0, 1));
 		play("click Continue");
 		Assert.Equal(1, data.currentLevel);
 		Assert.NotNull(find("GarageMenu"));
@@ -137,6 +139,7 @@ public class JobTests : GameTest {
 		Assert.NotNull(find("SteerRight"));
 		Assert.Equal(0.5f, data.persistentObject.steerSensitivity);
 		Assert.Equal("English", text("LanguageName"));
+		Assert.Equal("FlagEnglish", find("Flag").GetComponent<Image>().sprite.name);
 		data.persistentObject.starsLevels[0] = 3;
 		play("click ResetProgress");
 		Assert.Equal(0, data.persistentObject.starsLevels[0]);
@@ -165,6 +168,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void inLevelHelpersShowWhatTheySay() {
 		play("click TutorialButton", "click MoreGames");
+		Assert.Null(find("MoreGamesCobrand"));
 		Assert.Contains("OpenURL https://example.com/more-games", log.ToString());
 		play("click Exit");
 		Assert.Null(find("TutorialPanel"));

@@ -73,4 +73,12 @@ public class RuleTests : GameTest {
 		Assert.Null(find("PurchaseFailed"));
 		Assert.Null(find("RemoveAds"));
 	}
+
+	[Fact]
+	public void aCobrandBuildShowsItsOwnMoreGames() {
+		CustomUnitySingletonPersistent<WebManager>.Instance.cobrand = WebManager.Cobrands.y8;
+		play("click TutorialButton");
+		Assert.Null(find("MoreGames"));
+		Assert.NotNull(find("MoreGamesCobrand"));
+	}
 }
