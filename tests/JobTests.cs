@@ -25,11 +25,15 @@ public class JobTests : GameTest {
 		play("click PackButton 1", "frames 6");
 		Assert.Equal(2, find("LevelButton", 1).GetComponentsInChildren<Transform>().Count(t => t.name == "On"));
 		Assert.True(shows(find("LevelButton", 3), "Locked"));
+		Assert.False(shows(find("LevelButton", 2), "UnlockButton"));
 		play("click LevelButton 4");
 		Assert.NotNull(find("LevelsTable"));
-		play("click UnlockButton 2");
+		play("click UnlockButton");
 		Assert.True(data.isLevelActive(0, 2));
-		play("frames 6", "click PackButton 1", "frames 6", "click LevelButton 3");
+		data.persistentObject.starsLevels[7] = 1;
+		play("frames 6", "click PackButton 2", "frames 6");
+		Assert.False(shows(find("LevelButton", 1), "UnlockButton"));
+		play("click Close", "click LevelSelectButton", "click PackButton 1", "frames 6", "click LevelButton 3");
 		Assert.NotNull(find("GarageMenu"));
 	}
 
@@ -176,6 +180,8 @@ public class JobTests : GameTest {
 		play("click Play", "frames 2");
 		Assert.NotNull(find("Arrow"));
 		Assert.Equal(3, Enumerable.Range(1, 3).Count(i => find("Star", i) != null));
+		play("axis Vertical 0.001", "frames 110", "axis Vertical 0");
+		Assert.Equal(0f, find("Star", 3).GetComponent<AlphaCollector>().alpha);
 		Assert.Equal(2, find("PoliceCars").GetComponent<PoliceCarContainer>().policeCars.Count);
 		play("collide Car", "collide Car", "collide Car");
 		Assert.NotNull(find("ContinueForFree"));

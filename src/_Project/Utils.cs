@@ -38,10 +38,11 @@ public static class Utils {
 	}
 
 	public static void setVisibleTween(GameObject go, bool visible) {
-		setActiveTween(go, visible);
+		setActiveTween(go, visible, true);
 	}
 
 	static AlphaCollector alphaCollector(GameObject go) {
-		return go.GetComponent<AlphaCollector>() ?? go.AddComponent<AlphaCollector>();
+		AlphaCollector collector = go.GetComponent<AlphaCollector>();
+		return collector != null ? collector : go.AddComponent<AlphaCollector>();
 	}
 }
