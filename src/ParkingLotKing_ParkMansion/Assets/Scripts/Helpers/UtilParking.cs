@@ -13,12 +13,12 @@ public static class UtilParking {
 
 	public static float NormalizeAngleDeg(float value)
 	{
-		const float RAG_TO_DEG = 180f / Mathf.PI;
-		const float DEG_TO_RAG = Mathf.PI / 180f;
+		const float RAD_TO_DEG = 180f / Mathf.PI;
+		const float DEG_TO_RAD = Mathf.PI / 180f;
 		
-		value *= DEG_TO_RAG;
+		value *= DEG_TO_RAD;
 		value = Mathf.Atan2(Mathf.Sin(value), Mathf.Cos(value));
-		return value * RAG_TO_DEG;
+		return value * RAD_TO_DEG;
 	}
 	
 	public static float ShortAngleDifDeg(float val1, float val2)

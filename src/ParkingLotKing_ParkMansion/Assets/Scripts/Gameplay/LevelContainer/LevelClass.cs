@@ -87,18 +87,18 @@ public class LevelClass : MonoBehaviour {
 			}
 			break;
 		case ParkingSpot.ParkingSpotType.ParkingPlace:
-			float magicValue = Mathf.Clamp01(Mathf.Clamp01((distanceFromSpot - MAX_DISTANCE_TO_PARK) / MAX_DISTANCE_CHECK) + Mathf.Clamp01((rotationDiff - MAX_ROTATION_TO_PARK) / 30f));
+			float parkingOffset = Mathf.Clamp01(Mathf.Clamp01((distanceFromSpot - MAX_DISTANCE_TO_PARK) / MAX_DISTANCE_CHECK) + Mathf.Clamp01((rotationDiff - MAX_ROTATION_TO_PARK) / 30f));
 
-			if(magicValue < 0.1f && !isParking) {
+			if(parkingOffset < 0.1f && !isParking) {
 				isParking = true;
 				winTimer = TIME_TO_PARK;
 			}
 			
-			if(magicValue > 0.1f && isParking) {
+			if(parkingOffset > 0.1f && isParking) {
 				isParking = false;
 			}
 			
-			game.closeToPark(magicValue, isParking, winTimer + 1f);
+			game.closeToPark(parkingOffset, isParking, winTimer + 1f);
 			
 			if(isParking) {
 				winTimer -= Time.deltaTime;
@@ -120,9 +120,9 @@ public class LevelClass : MonoBehaviour {
 	}
 	
 	public void goNextSpot() {
-		GameObject gg = currentSpot.gameObject;
-		Utils.playTween(gg, false, 0.5f, delegate(GameObject a) {
-			gg.SetActive(false);
+		GameObject previousSpot = currentSpot.gameObject;
+		Utils.playTween(previousSpot, false, 0.5f, delegate(GameObject a) {
+			previousSpot.SetActive(false);
 		});
 
 		currentSpotIndex ++;

@@ -27,9 +27,9 @@ public class LevelContainer : CustomUnitySingleton<LevelContainer> {
 	public void shuffleLevels() {
 		for(int i = 1; i < levelArray.Length; i++) {
 			LevelClass tmp = levelArray[i];
-			int rNU = Random.Range(i, levelArray.Length);
-			levelArray[i] = levelArray[rNU];
-			levelArray[rNU] = tmp;
+			int randomIndex = Random.Range(i, levelArray.Length);
+			levelArray[i] = levelArray[randomIndex];
+			levelArray[randomIndex] = tmp;
 		}
 	}
 }
