@@ -27,7 +27,7 @@ public class ParkingManager : MonoBehaviour {
 
 		if(arrowCarPrefab != null)
 		{
-			arrowCar = GameObject.Instantiate(arrowCarPrefab) as GameObject;
+			arrowCar = GameObject.Instantiate(arrowCarPrefab);
 		}
 	}
 }
