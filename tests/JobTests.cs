@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-//One test a job of JOBS.md
+//One test a job
 public class JobTests : GameTest {
 
 	[Fact]
